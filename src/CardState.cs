@@ -1,0 +1,8 @@
+public class CardState
+{
+    public bool canLook;
+    public int amountOfLookingDirs;
+    public bool canIlluminate;
+    public bool isIlluminated;
+    public bool isHighlighted;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LayerManager : MonoBehaviour
+{
+    int highestSortLayer;
+
+    public int GetNextHighestSortLayer()
+    {
+        highestSortLayer++;
+        return highestSortLayer;
+    }
+}
