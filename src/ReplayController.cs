@@ -102,15 +102,15 @@ public class ReplayController : MonoBehaviour
 
         // slotTransforms is read row by row: index = y*width + x, so with width 4 the cell (1,2)
         // uses index 9.
-        int i2 = 0;
+        int slotIndex = 0;
         for (int y = 0; y < GC.height; y++)
         {
             for (int x = 0; x < GC.width; x++)
             {
                 // Every cell is reset to the empty marker, which the deal loop below tests for.
                 GC.cards[x, y] = GC.empty;
-                GC.slots[x, y] = GC.slotTransforms[i2];
-                i2++;
+                GC.slots[x, y] = GC.slotTransforms[slotIndex];
+                slotIndex++;
             }
         }
 
