@@ -234,7 +234,7 @@ public class ReplayController : MonoBehaviour
 
         // A snapshot. Entries are removed from the stored list, so this copy's count still
         // includes the current entry.
-        List<ReplayEquipmentInput>      equipmentInput = new List<ReplayEquipmentInput>       (ReplayManager.Instance.nextReplayToShow.turns[turn].equipmentInput);
+        List<ReplayEquipmentInput> equipmentInput = new List<ReplayEquipmentInput>(ReplayManager.Instance.nextReplayToShow.turns[turn].equipmentInput);
         if (equipmentInput.Count > 0)
         {
             Card equipmentCard = GC.inventoryCards[equipmentInput[0].equipmentCardSlot];
