@@ -162,8 +162,7 @@ public class ReplayController : MonoBehaviour
                     card.transform.localScale = Vector3.one;
                     // The int overload excludes the upper bound, giving -3 to 2. Rotation is not
                     // taken from the recording.
-                    int rotation = UnityEngine.Random.Range(-3, 3);
-                    card.cardUI.currentRotation = rotation;
+                    card.cardUI.currentRotation = UnityEngine.Random.Range(-3, 3);
                     card.x = x;
                     card.y = y;
                     GC.cards[x, y] = card;
@@ -402,10 +401,10 @@ public class ReplayController : MonoBehaviour
                         nextCard.cardUI.ToggleDrag(false);
 
                         HOTween.To(nextCard.transform, 0.35f, "position", GC.slots[x, y].position, false, EaseType.EaseOutSine, 0);
-                        HOTween.To(nextCard.transform, 0.35f, "localScale", new Vector3(1, 1, 1), false, EaseType.EaseOutSine, 0);
+                        HOTween.To(nextCard.transform, 0.35f, "localScale", Vector3.one, false, EaseType.EaseOutSine, 0);
                         //rotation
                         int rotation = UnityEngine.Random.Range(-3, 3);
-                        HOTween.To(nextCard.transform, 0.3f, "localRotation", new Vector3(0, 0, (float)rotation), false, EaseType.EaseOutSine, 0);
+                        HOTween.To(nextCard.transform, 0.3f, "localRotation", new Vector3(0, 0, rotation), false, EaseType.EaseOutSine, 0);
                         nextCard.cardUI.currentRotation = rotation;
 
                         //decrement decksize
